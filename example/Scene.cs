@@ -1,11 +1,14 @@
 // The host's part, and no more: builds what the engine's scene would hold for the game's scripts,
-// turns typed commands into touches, clicks and plugin events, runs frames, and prints what the
+// turns typed commands into touches, clicks, the plugin's events and the system's pauses, runs frames, and prints what the
 // screen shows. The textures are blank placeholders named after their TextureManager field.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Text;
 using UnityEngine;
+using UnityEngine.iOS;
+using AndroidPlugin.GameServices;
+using AndroidPlugin.GameServices.Achievements;
 
 public class Scene {
 	public GameScript game;
@@ -37,7 +40,15 @@ public class Scene {
 		camera.AddComponent<Camera>();
 		camera.AddComponent<CameraRatio>();
 		new GameObject("progress").AddComponent<ManagerVars>();
-		new GameObject("plugin").AddComponent<PluginScript>();
+		PluginScript plugin = new GameObject("plugin").AddComponent<PluginScript>();
+		foreach (string level in new string[] { "pack1", "pack2" }) {
+			PluginProps.Achievement achievement = new PluginProps.Achievement();
+			achievement.idAndroid = "and_" + level;
+			achievement.idIOS = "ios_" + level;
+			plugin.listAchievements.Add(achievement);
+		}
+		new GameObject("appOfTheDay").AddComponent<AppOfTheDayU5>();
+		new GameObject("notifications").AddComponent<IOSLocalNotif>();
 
 		GameObject casePrefab = new GameObject("case");
 		CaseScript square = casePrefab.AddComponent<CaseScript>();
@@ -68,7 +79,15 @@ public class Scene {
 		game.hand = handScript;
 
 		EngineLoop.RunFrame();
-		opening = "camera aspect " + camera.GetComponent<Camera>().aspect + "\n" + screen();
+		opening = "camera aspect " + camera.GetComponent<Camera>().aspect + "\n" + reminders() + screen();
+	}
+
+	private static string reminders() {
+		StringBuilder shown = new StringBuilder();
+		foreach (LocalNotification notification in NotificationServices.scheduledLocalNotifications) {
+			shown.Append(string.Format("reminder in {0:0} days: {1}\n", (notification.fireDate - DateTime.Now).TotalDays, notification.alertBody));
+		}
+		return shown.ToString();
 	}
 
 	private static Texture2D texture(string name) {
@@ -134,6 +153,39 @@ public class Scene {
 				break;
 			case "hint":
 				game.gameObject.SendMessage("hint");
+				break;
+			case "signin":
+				if (words.Length > 1) {
+					byte[] state = new byte[words.Length - 1];
+					for (int i = 1; i < words.Length; i++) state[i - 1] = byte.Parse(words[i]);
+					GameServices.AppState.saved[0] = state;
+				} else {
+					GameServices.AppState.saved.Remove(0);
+				}
+				PluginScript.Instance.eventHandler.GameServices_onSignInSucceeded();
+				break;
+			case "achievements":
+				List<Achievement> loaded = new List<Achievement>();
+				for (int i = 1; i < words.Length; i++) {
+					Achievement achievement = new Achievement();
+					achievement.id = words[i].Split(':')[0];
+					achievement.currentSteps = int.Parse(words[i].Split(':')[1]);
+					loaded.Add(achievement);
+				}
+				PluginScript.Instance.eventHandler.GameServices_onAchievementsLoaded(0, loaded);
+				List<string> steps = new List<string>();
+				foreach (KeyValuePair<string, int> step in MyEventHandler.achievments_step) steps.Add(step.Key + "=" + step.Value);
+				steps.Sort();
+				said.Append("achievements steps: " + string.Join(" ", steps) + "\n");
+				break;
+			case "appoftheday":
+				PluginScript.Instance.eventHandler.Mmusia_AppOfTheDayReady(line.Trim().Substring(words[0].Length).Trim());
+				said.Append("app of the day: " + AppOfTheDayU5.Instance.appOfTheDay + "\n");
+				break;
+			case "pause":
+			case "resume":
+				EngineLoop.SendToAll("OnApplicationPause", words[0] == "pause");
+				said.Append(reminders());
 				break;
 			case "frames":
 				frames = int.Parse(words[1]);

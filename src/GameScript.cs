@@ -35,7 +35,9 @@ public class GameScript : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
+		// The progress may change while a menu shows, as when the cloud copy loads.
 		if(screen == 0){
+			refreshPacks();
 			for(int p = 0; p < packButtons.Length; p++){
 				if(packButtons[p].isClicked() && isPackUnlocked(p)){
 					Values.PACK_SELECTED = p;
@@ -44,6 +46,7 @@ public class GameScript : MonoBehaviour {
 			}
 		}
 		else if(screen == 1){
+			refreshLevels();
 			for(int l = 0; l < levelButtons.Length; l++){
 				// Levels are done in order, so the first one not done is the only one unlocked.
 				if(levelButtons[l].isClicked() && l <= ManagerVars.instance.levelsDone[Values.PACK_SELECTED]){
@@ -75,6 +78,10 @@ public class GameScript : MonoBehaviour {
 		screen = 0;
 		showButtons(levelButtons, false);
 		showButtons(packButtons, true);
+		refreshPacks();
+	}
+
+	private void refreshPacks(){
 		for(int p = 0; p < packButtons.Length; p++){
 			packButtons[p].setButtonPack(p, isPackUnlocked(p), isPackComplete(p));
 		}
@@ -85,6 +92,10 @@ public class GameScript : MonoBehaviour {
 		showButtons(packButtons, false);
 		showButtons(levelButtons, true);
 		backButton.gameObject.SetActiveRecursively(true);
+		refreshLevels();
+	}
+
+	private void refreshLevels(){
 		int done = ManagerVars.instance.levelsDone[Values.PACK_SELECTED];
 		for(int l = 0; l < levelButtons.Length; l++){
 			levelButtons[l].setButtonLevel(l, l <= done, l < done);

@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.iOS;
 
 public class IOSLocalNotif : MonoBehaviour
 {
@@ -27,10 +28,15 @@ public class IOSLocalNotif : MonoBehaviour
         int[] days = { 1, 3, 7, 14, 21,28,35 };
 
 
+        NotificationServices.CancelAllLocalNotifications();
         for (int i = 0; i < days.Length; i++)
         {
             int day = days[i];
 			string text = texts[i % texts.Length];     
+			LocalNotification notif = new LocalNotification();
+			notif.fireDate = System.DateTime.Now.AddDays(day);
+			notif.alertBody = text;
+			NotificationServices.ScheduleLocalNotification(notif);
 		}
     }
 }

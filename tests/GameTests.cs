@@ -25,14 +25,16 @@ public class GameTests {
 	[Fact]
 	public void MenusShowProgressAndLockedButtonsDoNothing() {
 		Scene scene = new Scene();
-		Assert.Equal("camera aspect 0.6\npacks:  1 Hole+Snake01_Hole_Start  2 Hole2 (locked)\n", scene.opening);
-		Assert.Equal(scene.opening.Substring(18), scene.Run("pack 2"));
+		string packs = "packs:  1 Hole+Snake01_Hole_Start  2 Hole2 (locked)\n";
+		Assert.StartsWith("camera aspect 0.6\n", scene.opening);
+		Assert.EndsWith(packs, scene.opening);
+		Assert.Equal(packs, scene.Run("pack 2"));
 		Assert.Equal("levels of pack 1:  1 Apple_04  2 Apple_03 (locked)\nback button: Btn_Back_Off\n", scene.Run("pack 1"));
 		Assert.Equal(0, Values.PACK_SELECTED);
 		Assert.DoesNotContain("level1Tile", scene.Run("level 2"));
 		Assert.StartsWith("back button pressed: Btn_Back_On\npacks:", scene.Run("back"));
 		Assert.Equal("the back button is not shown\n", scene.Run("back"));
-		Assert.Equal("no level button 1 shown\n" + scene.opening.Substring(18), scene.Run("level 1"));
+		Assert.Equal("no level button 1 shown\n" + packs, scene.Run("level 1"));
 	}
 
 	[Fact]
