@@ -665,8 +665,11 @@ public class CaseScript : MonoBehaviour {
 		}
 		
 		// These rotations run after the rotation resets above, so they never accumulate across
-		// calls.
-		SpriteSnakeUnder.transform.Rotate(new Vector3(0,1,0),180);
+		// calls. SpriteSnakeUnder is only reset, and so only flipped, with an apple: without one
+		// it keeps the body under a bridge or the sprinkler base as they are.
+		if(_pomme){
+			SpriteSnakeUnder.transform.Rotate(new Vector3(0,1,0),180);
+		}
 		SpriteSnake.transform.Rotate(new Vector3(0,1,0),180);
 		
 		SpriteSnake.gameObject.active = true;

@@ -65,9 +65,12 @@ public class MyEventHandler : AndroidPlugin.EventHandler
 	public override void GameServices_onAchievementsLoaded(int statusCode, List<Achievement> data){
 		foreach (Achievement achievement in data)
 		{
-			// Maps the Android id to the shared entry; if no entry matches, Find returns null and
-			// the next line throws.
+			// Maps the Android id to the shared entry; an achievement with no entry is skipped, so
+			// the others still get their step counts.
 			PluginProps.Achievement ach = PluginScript.Instance.listAchievements.Find(x => x.idAndroid.Equals(achievement.id));
+			if (ach == null){
+				continue;
+			}
 			string idAchIOS = ach.idIOS;
 			
 			// Repeated loads overwrite the step count instead of calling Add, which would throw on
