@@ -251,8 +251,7 @@ public class GameScript : MonoBehaviour {
 				moved();
 			}
 			else if(distance > 0){
-				Vector2 dir = new Vector2(x - snake.CurrentX, y - snake.CurrentY);
-				dir.Normalize();
+				Vector2 dir = way(new Vector2(snake.CurrentX, snake.CurrentY), new Vector2(x, y));
 				level.goTo(x, y, dragged);
 				for(int k = 1; k < distance; k++){
 					cases[y - k * (int)dir.y, x - k * (int)dir.x].setSnakeUnder(dir, 0, dragged, snake.NbMoves, color(dragged));
