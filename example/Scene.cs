@@ -174,7 +174,7 @@ public class Scene {
 				}
 				PluginScript.Instance.eventHandler.GameServices_onAchievementsLoaded(0, loaded);
 				List<string> steps = new List<string>();
-				foreach (KeyValuePair<string, int> step in MyEventHandler.achievments_step) steps.Add(step.Key + "=" + step.Value);
+				foreach (KeyValuePair<string, int> step in MyEventHandler.achievements_step) steps.Add(step.Key + "=" + step.Value);
 				steps.Sort();
 				said.Append("achievements steps: " + string.Join(" ", steps) + "\n");
 				break;

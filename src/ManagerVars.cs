@@ -17,7 +17,7 @@ public class ManagerVars : MonoBehaviour {
 	/// <summary>
 	/// Null data is a failed load, and leaves the progress as it is.
 	/// </summary>
-	public void snpashotLoaded(byte[] data){
+	public void snapshotLoaded(byte[] data){
 		if(data == null){
 			return;
 		}

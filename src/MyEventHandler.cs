@@ -15,7 +15,7 @@ public class MyEventHandler : AndroidPlugin.EventHandler
 	/// Keyed by the iOS id of each achievement; filled from the Android achievement list, so the
 	/// same key works on both platforms.
 	/// </summary>
-	public static Dictionary<string, int> achievments_step = new Dictionary<string, int>(); 
+	public static Dictionary<string, int> achievements_step = new Dictionary<string, int>(); 
 	
 	public override void Mmusia_onAsk4RateClickYes(){}
 	public override void Mmusia_onAsk4RateClickNeverAgain(){}
@@ -53,7 +53,7 @@ public class MyEventHandler : AndroidPlugin.EventHandler
 	public override void GameServices_onStateLoaded(int statusCode, int stateKey, byte[] data){
 		// The data is passed on whatever statusCode reports, so the receiver sees failed loads
 		// too.
-		ManagerVars.instance.snpashotLoaded(data);
+		ManagerVars.instance.snapshotLoaded(data);
 	}
 	
 	
@@ -75,10 +75,10 @@ public class MyEventHandler : AndroidPlugin.EventHandler
 			
 			// Repeated loads overwrite the step count instead of calling Add, which would throw on
 			// a duplicate key.
-			if (achievments_step.ContainsKey(idAchIOS)){
-				achievments_step[idAchIOS] = achievement.currentSteps; 
+			if (achievements_step.ContainsKey(idAchIOS)){
+				achievements_step[idAchIOS] = achievement.currentSteps; 
 			}else{
-				achievments_step.Add(idAchIOS, achievement.currentSteps); 
+				achievements_step.Add(idAchIOS, achievement.currentSteps); 
 			}
 				
 		}
