@@ -1607,7 +1607,7 @@ public class CaseScript : MonoBehaviour {
 	/// <summary>
 	/// Returns (column, row), with x = j and y = i.
 	/// </summary>
-	public Vector2 isDragged(){
+	public Vector2 getCoord(){
 		
 		return new Vector2(j,i);
 		

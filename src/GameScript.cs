@@ -233,7 +233,7 @@ public class GameScript : MonoBehaviour {
 		if(!touched || level.Won || UICamera.hoveredObject == null || UICamera.hoveredObject.GetComponent<CaseScript>() == null){
 			return;
 		}
-		Vector2 pos = UICamera.hoveredObject.GetComponent<CaseScript>().isDragged();
+		Vector2 pos = UICamera.hoveredObject.GetComponent<CaseScript>().getCoord();
 		int x = (int)pos.x;
 		int y = (int)pos.y;
 		if(dragged == -1){
