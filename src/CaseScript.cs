@@ -1802,15 +1802,15 @@ public class CaseScript : MonoBehaviour {
 		
 		SpriteFlower.gameObject.active = true;
 		
-		float random = (float) r.Next(4);
+		float random = r.Next(4);
 		
 		float scale = random/10f + 0.3f;
 		
-		float posx = (float) r.Next(5);
+		float posx = r.Next(5);
 		
 		posx = posx/10f;
 		
-		float posy = (float) r.Next(5);
+		float posy = r.Next(5);
 		
 		posy = posy/10f;
 		

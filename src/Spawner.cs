@@ -21,7 +21,7 @@ public class Spawner : MonoBehaviour {
 	static 	Spawner	Instance {
 		get {
 			if (instance == null) {
-				GameObject	spwNew = new GameObject("Default Spawner") as GameObject;
+				GameObject	spwNew = new GameObject("Default Spawner");
 				instance = (Spawner)spwNew.AddComponent(typeof(Spawner));
 				DontDestroyOnLoad(instance);
 			}
