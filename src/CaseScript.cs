@@ -426,7 +426,6 @@ public class CaseScript : MonoBehaviour {
 		shouldAnimTongue = false;
 		
 		SpriteSnake.transform.localRotation = new Quaternion(0,0,0,0);
-		int angle = 0;
 		
 		if(_dir == Values.TOP){
 			TextureManager.Instance.setMaterial(SpriteSnake, TextureManager.Instance.hole_T[_color]);
@@ -442,8 +441,7 @@ public class CaseScript : MonoBehaviour {
 		
 		if(_dir == Values.LEFT){
 			TextureManager.Instance.setMaterial(SpriteSnake, TextureManager.Instance.hole_H[_color]);
-			angle = 180;
-			SpriteSnake.transform.Rotate(new Vector3(0,1,0),angle);
+			SpriteSnake.transform.Rotate(new Vector3(0,1,0),180);
 		}
 		
 		SpriteSnake.gameObject.active = true;

@@ -293,8 +293,7 @@ public class Level {
 						portalUsed = false; 
 					}
 
-					int[] temp = {j, i , 1};
-					tilesNear.Add(temp);
+					tilesNear.Add(new int[] {j, i , 1});
 				}
 				else if (allSnakes[index].MapAct[i,j] > 0)
 				{
@@ -889,20 +888,18 @@ public class Level {
 	/// </summary>
 	public Vector2 getPreviousCase(int _indexSnake)
 	{
-		Vector2 result = new Vector2(0f,0f);
 		for (int i = 0; i < H; i ++)
 		{
 			for (int j = 0; j < W; j ++)
 			{
 				if (AllSnakes[_indexSnake].MapAct[i,j] == AllSnakes[_indexSnake].NbMoves-1)
 				{
-					result = new Vector2(i,j); 
-					return result; 
+					return new Vector2(i,j); 
 				}
 			}
 		}
 
-		return result; 
+		return new Vector2(0f,0f); 
 	}
 
 	// you can go to _x and _y :O

@@ -132,8 +132,7 @@ public class SnakeMap{
 				// Searches for _nbMove - 1, the cell visited just before; for example, 5 finds the
 				// cell marked 4. The first match in row-major order wins.
 				if (MapAct[i,j] == _nbMove-1){
-					Vector2 temp = new Vector2(j,i);
-					return temp;
+					return new Vector2(j,i);
 				}
 			}
 		}
