@@ -313,7 +313,7 @@ public class GameScript : MonoBehaviour {
 		Vector2[] parts = new Vector2[n + 2];
 		for(int i = 0; i < level.H; i++){
 			for(int j = 0; j < level.W; j++){
-				if(snake.MapAct[i, j] > 0){
+				if(snake.MapAct[i, j] > Values.EMPTY){
 					parts[snake.MapAct[i, j]] = new Vector2(j, i);
 				}
 			}

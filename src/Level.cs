@@ -222,8 +222,8 @@ public class Level {
 	{
 		// True when the head sits on a portal whose twin this snake has already covered, meaning
 		// it arrived by teleport.
-		if ((gotPortal && numberMap[allSnakes[_indexSnake].CurrentY, allSnakes[_indexSnake].CurrentX] == Values.PORTALA && allSnakes[_indexSnake].MapAct[(int)getPortalB().y,(int)getPortalB().x] > 0) ||
-		    numberMap[allSnakes[_indexSnake].CurrentY, allSnakes[_indexSnake].CurrentX] == Values.PORTALB && allSnakes[_indexSnake].MapAct[(int)getPortalA().y,(int)getPortalA().x] > 0)
+		if ((gotPortal && numberMap[allSnakes[_indexSnake].CurrentY, allSnakes[_indexSnake].CurrentX] == Values.PORTALA && allSnakes[_indexSnake].MapAct[(int)getPortalB().y,(int)getPortalB().x] > Values.EMPTY) ||
+		    numberMap[allSnakes[_indexSnake].CurrentY, allSnakes[_indexSnake].CurrentX] == Values.PORTALB && allSnakes[_indexSnake].MapAct[(int)getPortalA().y,(int)getPortalA().x] > Values.EMPTY)
 		{
 			return true; 
 		}
@@ -286,7 +286,7 @@ public class Level {
 			{
 				if (allSnakes[index].MapAct[i,j] > allSnakes[index].NbMoves)
 				{
-					allSnakes[index].MapAct[i,j] = 0;
+					allSnakes[index].MapAct[i,j] = Values.EMPTY;
 					if (isPortal(j,i))
 					{
 						// Freeing either portal lets leavePortal fire again.
@@ -295,7 +295,7 @@ public class Level {
 
 					tilesNear.Add(new int[] {j, i , 1});
 				}
-				else if (allSnakes[index].MapAct[i,j] > 0)
+				else if (allSnakes[index].MapAct[i,j] > Values.EMPTY)
 				{
 					if (numberMap[i,j] > allSnakes[index].currentNum)
 					{
@@ -858,9 +858,9 @@ public class Level {
 	{
 		if (gotPortal && !portalUsed && numberMap[_y, _x] != Values.PORTALA && numberMap[_y, _x] != Values.PORTALB)
 		{
-			if (allSnakes[_indexSnake].MapAct[(int)getPortalB().y,(int)getPortalB().x] > 0)
+			if (allSnakes[_indexSnake].MapAct[(int)getPortalB().y,(int)getPortalB().x] > Values.EMPTY)
 			{
-				if (allSnakes[_indexSnake].MapAct[(int)getPortalA().y,(int)getPortalA().x] > 0)
+				if (allSnakes[_indexSnake].MapAct[(int)getPortalA().y,(int)getPortalA().x] > Values.EMPTY)
 				{	
 					portalUsed = true;
 					return true; 
@@ -1156,7 +1156,7 @@ public class Level {
 					bool used = false; 
 					foreach(SnakeMap snake in allSnakes)
 					{
-						if (snake.MapAct[i,j] > 0)
+						if (snake.MapAct[i,j] > Values.EMPTY)
 						{
 							used = true; 
 						}
