@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// The jobs of the start, each played through GameScript in the example's scene.
+// The game played through GameScript in the example's scene.
 public class GameTests {
 
 	// Runs the commands, one a line, and returns what the screen showed after the last one.
